@@ -12,12 +12,12 @@ namespace DarkTonic.MasterAudio {
         }
 
         /// <summary>
-        /// Escapes quotes first and the ampersand last.
+        /// Escapes the ampersand first, so the entities added for quotes keep theirs.
         /// </summary>
         public static string ReplaceUnsafeChars(string source) {
+            source = source.Replace("&", "&amp;");
             source = source.Replace("'", "&apos;");
             source = source.Replace("\"", "&quot;");
-            source = source.Replace("&", "&amp;");
      
             return source;
         }
