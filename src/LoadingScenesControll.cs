@@ -26,6 +26,8 @@ public class LoadingScenesControll : MonoBehaviour
     }
     void Next()
     {
+        // Game time runs again in the scene that opens.
+        Time.timeScale = 1;
         Application.LoadLevel(NextScenes);
     }
 }

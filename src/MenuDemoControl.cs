@@ -67,6 +67,14 @@ public class MenuDemoControl : MonoBehaviour
 
     public void changeMoreGameOnline()
     {
+        // Drops the listeners of the last refresh, so that one tap opens one page.
+        foreach (Image img in new Image[] { btn_mg1, btn_mg2, btn_mg3, btn_mg4, btn_mg5, btn_mg6 })
+        {
+            if (img != null)
+            {
+                img.GetComponent<Button>().onClick.RemoveAllListeners();
+            }
+        }
         // A non-empty list must hold at least three entries, since indices 0, 1 and 2 are read.
         if (ConstantSdk.listMoreApp != null  && ConstantSdk.listMoreApp.Count>0)
         {
@@ -200,7 +208,8 @@ public class MenuDemoControl : MonoBehaviour
         {
             _loading.NextScenes = NextScenes;
             _loading.gameObject.SetActive(true);
-            // Freezes scaled-time game logic while the panel counts down in unscaled time.
+            // Freezes scaled-time game logic while the panel counts down in unscaled time; the panel's Next
+            // restores it.
             Time.timeScale = 0;
         }
 

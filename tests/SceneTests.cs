@@ -37,6 +37,14 @@ public class SceneTests
 	static string Sprite(string name) => Get<Image>(name).sprite.name;
 	static string[] Lines(string output, string part) => output.Split('\n').Where(l => l.Contains(part)).ToArray();
 
+	// Three apps for the SDK's list, each with a 64x32 PNG icon.
+	static void ListApps()
+	{
+		string icon = Path.Combine(Path.GetTempPath(), "icon.png");
+		File.WriteAllBytes(icon, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 64, 0, 0, 0, 32 });
+		ConstantSdk.listMoreApp = Enumerable.Range(1, 3).Select(i => new MoreApp { icon = new Uri(icon).AbsoluteUri, url = "https://apps.example/" + i }).ToList();
+	}
+
 	[Fact]
 	public void Countdown_opens_the_next_scene_after_five_seconds_of_real_time()
 	{
@@ -77,9 +85,7 @@ public class SceneTests
 	public void More_games_tiles_open_store_pages_without_the_list_and_the_apps_with_it()
 	{
 		Assert.Equal(new[] { "open market://details?id=com.kids.xylophone&referrer=utm_source%3DReal_Pink_Piano" }, Lines(Run("scene MainMenu", "wait 5.1", "click btn_mg5"), "open "));
-		string icon = Path.Combine(Path.GetTempPath(), "icon.png");
-		File.WriteAllBytes(icon, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 64, 0, 0, 0, 32 });
-		ConstantSdk.listMoreApp = Enumerable.Range(1, 3).Select(i => new MoreApp { icon = new Uri(icon).AbsoluteUri, url = "https://apps.example/" + i }).ToList();
+		ListApps();
 		Assert.Equal(new[] { "open https://apps.example/3" }, Lines(Run("scene MainMenu", "wait 5.1", "click btn_mg6"), "open "));
 		Assert.Equal("icon.png", Sprite("btn_mg3"));
 		Assert.Same(Get<Image>("btn_mg3").sprite, Get<Image>("btn_mg6").sprite);
@@ -270,5 +276,20 @@ public class SceneTests
 		Assert.Equal("", UtilStrings.ReplaceUnsafeChars(""));
 		Assert.Throws<NullReferenceException>(() => UtilStrings.ReplaceUnsafeChars(null));
 		Assert.Equal("Tom&apos;s &quot;A&amp;B&quot;", UtilStrings.ReplaceUnsafeChars("Tom's \"A&B\""));
+	}
+
+	[Fact]
+	public void After_the_loading_panel_game_time_runs_again()
+	{
+		Run("scene MainMenu", "click Play", "wait 5.1", "click AutoPlay", "click Ok", "click Song0", "click AutoPlay");
+		Assert.True(Lines(Run("wait 1"), " plays ").Length > 1);
+	}
+
+	[Fact]
+	public void A_tile_tap_opens_its_page_once_after_many_refreshes_of_either_branch()
+	{
+		Assert.Single(Lines(Run("scene MainMenu", "wait 10.1", "click btn_mg1"), "open "));
+		ListApps();
+		Assert.Equal(new[] { "open https://apps.example/1" }, Lines(Run("wait 10", "click btn_mg1"), "open "));
 	}
 }
