@@ -61,7 +61,8 @@ public static class Program
 				SceneManager.LoadScene(arg);
 				break;
 			case "show":
-				Show(Find(arg));
+				if (Find(arg) == null) Console.WriteLine("no object " + arg);
+				else Show(Find(arg));
 				return;
 			default:
 				Console.WriteLine("commands: click NAME, wait SECONDS, scene NAME, show NAME");
