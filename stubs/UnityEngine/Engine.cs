@@ -46,7 +46,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return Objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		public static void Frame(float dt)
