@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 
 public class AutoPlay_script : MonoBehaviour
@@ -77,8 +78,8 @@ public class AutoPlay_script : MonoBehaviour
                 {
                     // Reset_node fires 0.1 s before the next note. Example: Time_play 0.5 releases
                     // the note at 0.4 s and plays the next at 0.5 s.
-                    StartCoroutine(Reset_node(float.Parse(Time_play[index])));
-                    StartCoroutine(Start_play(float.Parse(Time_play[index])));
+                    StartCoroutine(Reset_node(float.Parse(Time_play[index], CultureInfo.InvariantCulture)));
+                    StartCoroutine(Start_play(float.Parse(Time_play[index], CultureInfo.InvariantCulture)));
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using DarkTonic.MasterAudio;
@@ -16,6 +17,7 @@ public class SceneTests
 	public SceneTests()
 	{
 		PlayerPrefs.DeleteAll();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Time.timeScale = 1;
 		InterstitialAdControl.fill = true;
 		ConstantSdk.listMoreApp = null;
@@ -189,6 +191,8 @@ public class SceneTests
 	[Fact]
 	public void Auto_play_releases_each_note_before_the_next_and_pauses_and_resumes_where_it_was()
 	{
+		// The song's delays keep their point on a device whose locale writes a comma.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Run("scene Piano_Play", "click AutoPlay", "click Ok", "click Song0");
 		Assert.Single(Lines(Run("click AutoPlay", "wait 0.16"), " plays "));
 		Assert.Equal("key pressed", Sprite("Key0"));
