@@ -20,6 +20,8 @@ public class AutoPlay_script : MonoBehaviour
     public Sprite play, stop;
     public Image Play_bt;
     public GameObject Popup;
+    // Counts the starts of auto play; a Start_play from an earlier start ends at its next step.
+    private int play_id;
     void Awake()
     {
         Instance = this;
@@ -37,6 +39,7 @@ public class AutoPlay_script : MonoBehaviour
         {
             if (!Is_playing)
             {
+                play_id++;
                 StartCoroutine(Start_play(0f));
                 Is_playing = true;
                 Play_bt.sprite = stop;
@@ -61,9 +64,10 @@ public class AutoPlay_script : MonoBehaviour
     /// </summary>
     IEnumerator Start_play(float time)
     {
+        int id = play_id;
         yield return new WaitForSeconds(time);
         {
-            if (Is_playing)
+            if (Is_playing && id == play_id)
             {
                 // Piano_Play uses Load_sound; other scenes use Load_Sound_1.
                 if (SceneManager.GetActiveScene().name== "Piano_Play")

@@ -202,6 +202,8 @@ public class SceneTests
 		Assert.Empty(Lines(Run("click AutoPlay", "wait 2"), " plays "));
 		Assert.Equal("play", Sprite("AutoPlay"));
 		Assert.Equal(new[] { "Key1 plays piano D" }, Lines(Run("click AutoPlay"), " plays "));
+		// Stopped and started again before the next note is due: each note plays once, in order.
+		Assert.Equal(new[] { "Key0 plays piano C", "Key3 plays piano F", "Key2 plays piano E" }, Lines(Run("click AutoPlay", "click AutoPlay", "wait 1.3"), " plays "));
 	}
 
 	[Fact]
