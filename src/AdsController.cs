@@ -34,6 +34,8 @@ public class AdsController : MonoBehaviour
     public void loadAdsGameOver()
     {
         interSAD.loadAds("game_over");
+        interSAD.AdLoaded -= onAdLoaded;
+        interSAD.AdError -= onAdError;
         interSAD.AdLoaded += onAdLoaded;
         interSAD.AdError += onAdError;
     }
@@ -41,6 +43,8 @@ public class AdsController : MonoBehaviour
     public void loadAdsBackToMenu()
     {
         interSAD.loadAds("back_to_menu");
+        interSAD.AdLoaded -= onAdLoaded;
+        interSAD.AdError -= onAdError;
         interSAD.AdLoaded += onAdLoaded;
         interSAD.AdError += onAdError;
     }

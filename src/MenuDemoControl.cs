@@ -48,6 +48,7 @@ public class MenuDemoControl : MonoBehaviour
                 img1.GetComponent<Image>().sprite = img.GetComponent<Image>().sprite;
             }
         }
+        www.Dispose();
         Debug.Log("Lay dc data anh");
     }
 

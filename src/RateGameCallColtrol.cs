@@ -5,7 +5,8 @@ public class RateGameCallColtrol : MonoBehaviour {
 
 	public static RateGameCallColtrol Instance;
 	void Awake () {
-		// Persists across scenes; Instance points at the last one to wake.
+		// Persists across scenes in one copy, the last one to wake, which Instance points at.
+		if (Instance != null) Destroy(Instance.gameObject);
 		DontDestroyOnLoad(gameObject);
 		Instance = this;
 	}

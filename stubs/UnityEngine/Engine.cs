@@ -135,6 +135,12 @@ namespace UnityEngine
 			return clone;
 		}
 
+		public static void Destroy(GameObject target)
+		{
+			target.destroyed = true;
+			Engine.Objects.Remove(target);
+		}
+
 		public static void DontDestroyOnLoad(GameObject target)
 		{
 			target.kept = true;

@@ -218,7 +218,7 @@ namespace UnityEngine
 	}
 
 	// Reads a local file:// url at once; a PNG's width and height stand big-endian at bytes 16 and 20.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public Texture2D texture;
 
@@ -226,6 +226,11 @@ namespace UnityEngine
 		{
 			byte[] png = File.ReadAllBytes(new Uri(url).LocalPath);
 			texture = new Texture2D { name = Path.GetFileName(url), width = BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), height = BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)) };
+		}
+
+		// Nothing is held open here: the file is read whole.
+		public void Dispose()
+		{
 		}
 	}
 
