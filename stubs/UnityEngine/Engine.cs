@@ -75,11 +75,7 @@ namespace UnityEngine
 
 		static void Open()
 		{
-			foreach (GameObject o in Objects.Where(o => !o.Kept).ToList())
-			{
-				o.destroyed = true;
-				Objects.Remove(o);
-			}
+			foreach (GameObject o in Objects.Where(o => !o.Kept).ToList()) Object.Destroy(o);
 			ActiveScene = Scenes[pending].name;
 			building = true;
 			Scenes[pending].build();
