@@ -4,12 +4,12 @@ using UnityEngine.UI;
 public class Audio_BG_Script : MonoBehaviour {
     int index;
     public AudioClip[] Sound_bg;
-    private AudioSource Ad_Source;
+    private AudioSource Audio_Source;
     public Sprite[] Music_Sp;
     private Button My_bt;
 	// Use this for initialization
 	void Start () {
-        Ad_Source = GetComponent<AudioSource>();
+        Audio_Source = GetComponent<AudioSource>();
         My_bt = GetComponent<Button>();
     }
 	
@@ -23,14 +23,14 @@ public class Audio_BG_Script : MonoBehaviour {
         if (index > 3)
         {
             index = 0;
-            Ad_Source.mute = true;
+            Audio_Source.mute = true;
         }
         else
         {
-            Ad_Source.mute = false;
+            Audio_Source.mute = false;
             // index 1 to 3 plays Sound_bg[0] to Sound_bg[2].
-            Ad_Source.clip = Sound_bg[index-1];
-            Ad_Source.Play();
+            Audio_Source.clip = Sound_bg[index-1];
+            Audio_Source.Play();
         }
         My_bt.image.sprite = Music_Sp[index];
     }

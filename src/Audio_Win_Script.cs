@@ -3,7 +3,7 @@ using UnityEngine;
 public class Audio_Win_Script : MonoBehaviour
 {
 
-    private AudioSource Ad_Source;
+    private AudioSource Audio_Source;
     public AudioClip[] Sound_Ef;
     [SerializeField]
     private ParticleSystem[] My_Particle;
@@ -11,12 +11,12 @@ public class Audio_Win_Script : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Ad_Source = GetComponent<AudioSource>();
+        Audio_Source = GetComponent<AudioSource>();
     }
 
     public void Play()
     {
-        Ad_Source.Play();
+        Audio_Source.Play();
     }
 
     public void Random_Sound()
@@ -27,8 +27,8 @@ public class Audio_Win_Script : MonoBehaviour
         {
             i = 0;
         }
-        Ad_Source.clip = Sound_Ef[i];
-        Ad_Source.Play();
+        Audio_Source.clip = Sound_Ef[i];
+        Audio_Source.Play();
         // My_Particle needs at least as many entries as Sound_Ef.
         My_Particle[i].Play();
         switch (i)
