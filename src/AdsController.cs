@@ -4,24 +4,24 @@ using SDK.Api;
 public class AdsController : MonoBehaviour
 {
     public static AdsController instance;
-    public static InterstitialAdControl interSAD;
+    public static InterstitialAdControl intersAd;
 
     public bool show;
 
     void Start()
     {
-        // Survives scene loads so instance and interSAD stay set.
+        // Survives scene loads so instance and intersAd stay set.
         DontDestroyOnLoad(this.gameObject);
 
         instance = this;
 
-        interSAD = new InterstitialAdControl();
+        intersAd = new InterstitialAdControl();
 
-        interSAD.setAdListener();
+        intersAd.setAdListener();
 
-        interSAD.loadAds("game_over");
-        interSAD.AdLoaded += onAdLoaded;
-        interSAD.AdError += onAdError;
+        intersAd.loadAds("game_over");
+        intersAd.AdLoaded += onAdLoaded;
+        intersAd.AdError += onAdError;
     }
 
 
@@ -33,20 +33,20 @@ public class AdsController : MonoBehaviour
 
     public void loadAdsGameOver()
     {
-        interSAD.loadAds("game_over");
-        interSAD.AdLoaded -= onAdLoaded;
-        interSAD.AdError -= onAdError;
-        interSAD.AdLoaded += onAdLoaded;
-        interSAD.AdError += onAdError;
+        intersAd.loadAds("game_over");
+        intersAd.AdLoaded -= onAdLoaded;
+        intersAd.AdError -= onAdError;
+        intersAd.AdLoaded += onAdLoaded;
+        intersAd.AdError += onAdError;
     }
 
     public void loadAdsBackToMenu()
     {
-        interSAD.loadAds("back_to_menu");
-        interSAD.AdLoaded -= onAdLoaded;
-        interSAD.AdError -= onAdError;
-        interSAD.AdLoaded += onAdLoaded;
-        interSAD.AdError += onAdError;
+        intersAd.loadAds("back_to_menu");
+        intersAd.AdLoaded -= onAdLoaded;
+        intersAd.AdError -= onAdError;
+        intersAd.AdLoaded += onAdLoaded;
+        intersAd.AdError += onAdError;
     }
 
 
