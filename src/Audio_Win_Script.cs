@@ -7,7 +7,7 @@ public class Audio_Win_Script : MonoBehaviour
     public AudioClip[] Sound_Ef;
     [SerializeField]
     private ParticleSystem[] My_Particle;
-    int i;
+    int index;
     // Use this for initialization
     void Start()
     {
@@ -21,23 +21,23 @@ public class Audio_Win_Script : MonoBehaviour
 
     public void Random_Sound()
     {
-        // i advances before use, so the first call plays Sound_Ef[1].
-        i++;
-        if (i >= Sound_Ef.Length)
+        // index advances before use, so the first call plays Sound_Ef[1].
+        index++;
+        if (index >= Sound_Ef.Length)
         {
-            i = 0;
+            index = 0;
         }
-        Audio_Source.clip = Sound_Ef[i];
+        Audio_Source.clip = Sound_Ef[index];
         Audio_Source.Play();
         // My_Particle needs at least as many entries as Sound_Ef.
-        My_Particle[i].Play();
-        switch (i)
+        My_Particle[index].Play();
+        switch (index)
         {
             // Effects 0, 1 and 3 are stopped through Obj_script.
             case 0 :
             case 1 :
             case 3 :
-                My_Particle[i].GetComponent<Obj_script>().Stop_Effect();
+                My_Particle[index].GetComponent<Obj_script>().Stop_Effect();
                 break;
         }
     }
